@@ -1,0 +1,14 @@
+using System.Data;
+using Domain;
+using Domain.Utilities;
+
+namespace ServicesProvider
+{
+	public interface IServicesProvider
+	{
+		/// <summary>
+		/// Returns an untyped DataTable, so callers depend on column names set by the data layer.
+		/// </summary>
+		DataTable GetCarDashboardInfo();
+	}
+}
