@@ -1,5 +1,5 @@
 using Domain;
-using Domain.Utilities;
+using static Domain.Utilities;
 
 namespace ServicesProvider
 {

@@ -1,6 +1,6 @@
 using System.Data;
 using Domain;
-using Domain.Utilities;
+using static Domain.Utilities;
 
 namespace ServicesProvider
 {

@@ -1,5 +1,5 @@
 using StateMachineWorkflowActivity;
-using Domain.Utilities;
+using static Domain.Utilities;
 
 namespace StateMachineWorkflowActivity
 {
