@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using Domain;
@@ -78,5 +79,15 @@ public class WorkflowTests
 
         Assert.Equal("MainMap.SlowDown", restored.State.Name);
         Assert.Equal(saved, Save(restored));
+    }
+}
+
+public class CarStateTests
+{
+    [Fact]
+    public void GetCarStateListsTheFourStatesById()
+    {
+        Assert.Equal(new Dictionary<int, string> { { 1, "Start" }, { 2, "Run" }, { 3, "SlowDown" }, { 4, "Stop" } },
+            Domain.Utilities.GetCarState());
     }
 }

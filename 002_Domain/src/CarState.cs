@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Domain
 {
@@ -17,12 +18,12 @@ namespace Domain
         }
 
         // ===== 成員變數 =====
-        private static Dictionary<int, String> m_StateDefination = null;
+        private static Dictionary<int, String> m_StateDefination =
+            Enum.GetValues<CarState>().ToDictionary(state => (int)state, state => state.ToString());
 
         // ===== 方法實作 =====
         public static Dictionary<int, String> GetCarState()
         {
-            // Nothing shown fills this dictionary, so it returns null.
             return m_StateDefination;
         }
     }
