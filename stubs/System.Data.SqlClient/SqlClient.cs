@@ -24,17 +24,9 @@ namespace System.Data.SqlClient
     {
         internal readonly MySqlParameter Inner = new MySqlParameter();
 
-        public string ParameterName
-        {
-            get { return Inner.ParameterName; }
-            set { Inner.ParameterName = value; }
-        }
+        public string ParameterName { set { Inner.ParameterName = value; } }
 
-        public object Value
-        {
-            get { return Inner.Value; }
-            set { Inner.Value = value; }
-        }
+        public object Value { set { Inner.Value = value; } }
     }
 
     public class SqlParameterCollection
@@ -53,30 +45,17 @@ namespace System.Data.SqlClient
     public class SqlCommand : IDisposable
     {
         internal readonly MySqlCommand Inner = new MySqlCommand();
-        private SqlConnection m_Connection;
 
         public SqlCommand()
         {
             Parameters = new SqlParameterCollection(Inner.Parameters);
         }
 
-        public string CommandText
-        {
-            get { return Inner.CommandText; }
-            set { Inner.CommandText = value; }
-        }
+        public string CommandText { set { Inner.CommandText = value; } }
 
-        public CommandType CommandType
-        {
-            get { return Inner.CommandType; }
-            set { Inner.CommandType = value; }
-        }
+        public CommandType CommandType { set { Inner.CommandType = value; } }
 
-        public SqlConnection Connection
-        {
-            get { return m_Connection; }
-            set { m_Connection = value; Inner.Connection = value?.Inner; }
-        }
+        public SqlConnection Connection { set { Inner.Connection = value.Inner; } }
 
         public SqlParameterCollection Parameters { get; }
 
