@@ -95,6 +95,8 @@ namespace DataAccess
             }
             catch (Exception ex)
             {
+                if (sqlconn != null)
+                    sqlconn.Close();
                 throw ex;
             }
             // Only the first result set of ssp_CarDashboard is returned. If the procedure returns
