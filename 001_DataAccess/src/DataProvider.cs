@@ -21,7 +21,6 @@ namespace DataAccess
         /// <param name="previousState">Previous state</param>        
         public static void PersistWorkFlowStateMachine(Domain.Car car, Domain.Utilities.CarState currentState, Domain.Utilities.CarState previousState)
         {
-            int output;
             SqlConnection sqlconn = null;
             try
             {
@@ -55,7 +54,7 @@ namespace DataAccess
                 param5.ParameterName = "@Remarks";
                 param5.Value = car.Remark;
                 sqlcmd.Parameters.Add(param5);
-                output = sqlcmd.ExecuteNonQuery();
+                sqlcmd.ExecuteNonQuery();
                 sqlconn.Close();
                 sqlcmd.Dispose();
             }
